@@ -290,7 +290,7 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 		{
 
 			const uint VerDefaultRuleObj = 0x8A9B0625;
-			TALDANEX.Entities.BaseEntityClass.TALDANEXEncodingReader FileReader = new Entities.BaseEntityClass.TALDANEXEncodingReader(AStream);
+			TALDANEX.Entities.BaseEntityClass.AnsiEncodingReader FileReader = new Entities.BaseEntityClass.AnsiEncodingReader(AStream);
 
 			uint Version;
 			Version = FileReader.ReadUInt32();
@@ -334,7 +334,7 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 			// This must stay equal to the version constant checked in LoadFromStream, or saved
 			// rules can't be read back.
 			const uint VerDefaultObj = 0x8A9B0625;
-			TALDANEX.Entities.BaseEntityClass.TALDANEXEncodingWriter FileWriter = new Entities.BaseEntityClass.TALDANEXEncodingWriter(AStream);
+			TALDANEX.Entities.BaseEntityClass.AnsiEncodingWriter FileWriter = new Entities.BaseEntityClass.AnsiEncodingWriter(AStream);
 			TALDANEX.Entities.Styles.StyleFactory StyleFactory = new Entities.Styles.StyleFactory();
 
 			bool x;

@@ -160,7 +160,7 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 			{
 				
 				// Any other index type, including null's missing type, fails here or on GetType.
-				throw new Exception("E_ERRORINDEXTYPE_MSG, E_ERRORINDEXTYPE, 0");
+				throw new Exception(IEED.E_ERRORINDEXTYPE_MSG);
 			}
 
 			return GetIntIndex;
