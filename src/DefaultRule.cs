@@ -317,8 +317,8 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 				m_HighLightStyle = Entities.Styles.StyleFactory.LoadStyle(AStream);
 			}
 			m_ToolTip = FileReader.ReadAnsiString();
-			m_MinScale = FileReader.ReadUInt32();
-			m_MaxScale = FileReader.ReadUInt32();
+			m_MinScale = FileReader.ReadDouble();
+			m_MaxScale = FileReader.ReadDouble();
 			m_ByScale = FileReader.ReadAnsiBoolean();
 			string Name = FileReader.ReadAnsiString();
 			// The name is added to the list rather than replacing it, so loading the same object
@@ -368,11 +368,9 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 			FileWriter.Write(m_MinScale);
 			FileWriter.Write(m_MaxScale);
 			FileWriter.WriteAnsiBoolean(m_ByScale);
-			for (int i = 0; i < m_PropertyNames.Count; i++)
-			{
-				FileWriter.WriteAnsiBoolean((bool)m_PropertyNames[i]);
-			}
-			FileWriter.WriteAnsiBoolean(Convert.ToBoolean(m_Properties));
+			// One name, the last one loaded (empty for a new rule), then the custom properties.
+			FileWriter.WriteAnsiString(m_PropertyNames.Count > 0 ? (string)m_PropertyNames[m_PropertyNames.Count - 1] : null);
+			m_Properties.SaveToStream(AStream);
 
 		}
 

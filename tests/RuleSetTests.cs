@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using TALDANEX.Entities.FeatureClassExtInfo;
 using Xunit;
 
@@ -42,5 +43,32 @@ public class RuleSetTests
 		rules.Append(NewRule("a"));
 		Exception e = Assert.Throws<Exception>(() => rules[1.0]);
 		Assert.Equal(IEED.E_ERRORINDEXTYPE_MSG, e.Message);
+	}
+}
+
+public class RuleSetStreamTests
+{
+	[Fact]
+	public void SaveAndLoadGiveBackEveryRuleInOrder()
+	{
+		DefaultRules rules = new DefaultRules();
+		rules.MetaClassName = "道路";
+		foreach (string id in new[] { "3", "1", "2" })
+		{
+			DefaultRule rule = new DefaultRule();
+			rule.ObjectID = id;
+			rule.SetAttrByName("Label", "r" + id);
+			rules.Append(rule);
+		}
+		MemoryStream ms = new MemoryStream();
+		rules.SaveToStream(ms);
+		ms.Position = 0;
+
+		DefaultRules loaded = new DefaultRules();
+		loaded.LoadFromStream(ms);
+		Assert.Equal("道路", loaded.MetaClassName);
+		Assert.Equal(3, loaded.Count);
+		Assert.Equal("r1", loaded["1"].GetAttrByName("Label"));
+		Assert.Equal(new[] { "3", "1", "2" }, new[] { loaded[0].ObjectID, loaded[1].ObjectID, loaded[2].ObjectID });
 	}
 }

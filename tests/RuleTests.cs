@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using TALDANEX.Entities.BaseEntityClass;
 using TALDANEX.Entities.FeatureClassExtInfo;
 using TALDANEX.Entities.Styles;
@@ -44,5 +45,77 @@ public class RuleTests
 		Assert.Null(other.GetAttrByName("Color"));
 		rule.SetAttrByName("Width", 4);
 		Assert.Equal(3, other.GetAttrByName("Width"));
+	}
+}
+
+public class RuleStreamTests
+{
+	static DefaultRule RoundTrip(DefaultRule rule)
+	{
+		MemoryStream ms = new MemoryStream();
+		rule.SaveToStream(ms);
+		ms.Position = 0;
+		DefaultRule loaded = new DefaultRule();
+		loaded.LoadFromStream(ms);
+		Assert.Equal(ms.Length, ms.Position);
+		return loaded;
+	}
+
+	[Fact]
+	public void SaveAndLoadGiveBackEveryField()
+	{
+		DefaultRule rule = new DefaultRule();
+		rule.ObjectID = "12";
+		rule.MetaClassName = "河流";
+		rule.FeatureClassID = "fc";
+		rule.IsEntirety = (EntiretyTypeEnum)1;
+		rule.Style = new Style();
+		rule.HighLightStyle = new Style();
+		rule.ToolTip = "tip";
+		rule.MinScale = 0.25;
+		rule.MaxScale = 1e6;
+		rule.ByScale = true;
+		rule.SetAttrByName("Name", "主干道");
+		rule.SetAttrByName("Lanes", 4);
+		rule.SetAttrByName("Width", 7.5);
+		rule.SetAttrByName("Lit", false);
+
+		// Loaded once, then saved and loaded again.
+		DefaultRule loaded = RoundTrip(RoundTrip(rule));
+		foreach (string name in new[] { "ObjectID", "MetaClassName", "FeatureClassID", "IsEntirety", "ToolTip", "MinScale", "MaxScale", "ByScale", "Name", "Lanes", "Width", "Lit" })
+		{
+			Assert.Equal(rule.GetAttrByName(name), loaded.GetAttrByName(name));
+		}
+		Assert.NotNull(loaded.Style);
+		Assert.NotNull(loaded.HighLightStyle);
+
+		DefaultRule bare = new DefaultRule();
+		bare.ObjectID = "13";
+		loaded.LoadFromStream(SaveToNewStream(bare));
+		Assert.Null(loaded.Style);
+		Assert.Null(loaded.HighLightStyle);
+		Assert.Null(loaded.GetAttrByName("Name"));
+		Assert.Equal("13", loaded.ObjectID);
+	}
+
+	static MemoryStream SaveToNewStream(DefaultRule rule)
+	{
+		MemoryStream ms = new MemoryStream();
+		rule.SaveToStream(ms);
+		ms.Position = 0;
+		return ms;
+	}
+
+	[Fact]
+	public void AnotherVersionIsRefused()
+	{
+		DefaultRule rule = new DefaultRule();
+		rule.ObjectID = "1";
+		MemoryStream ms = SaveToNewStream(rule);
+		ms.WriteByte(0); // over the version number's first byte
+		ms.Position = 0;
+		Exception e = Assert.Throws<Exception>(() => rule.LoadFromStream(ms));
+		Assert.Equal(IEED.E_UNKNOWN_MSG, e.Message);
+		Assert.Equal("1", rule.ObjectID);
 	}
 }
