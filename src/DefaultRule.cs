@@ -451,8 +451,22 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 			return new_ReadAutoObjectByFactory;
 
 		}
+		/// <summary>
+		/// Stands for COM's class creation: creates the class of the program whose class ID
+		/// (Type.GUID) is the one asked for, or gives null where none is.
+		/// </summary>
 		private static object CreateComObject(Guid FactoryClassID)
 		{
+			foreach (System.Reflection.Assembly Assembly in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				foreach (Type ClassType in Assembly.GetTypes())
+				{
+					if (ClassType.GUID == FactoryClassID && ClassType.IsClass && !ClassType.IsAbstract)
+					{
+						return Activator.CreateInstance(ClassType);
+					}
+				}
+			}
 			return null;
 		}
 
@@ -467,7 +481,7 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 				TALDANEX.Entities.ConditionEntity.ConditionFactory CF = new Entities.ConditionEntity.ConditionFactory();
 				st = new MemoryStream();
 				BinaryWriter bw = new BinaryWriter(st);
-				bw.Write((bool)Data);
+				bw.Write((byte[])Data);
 				st.Seek(0, SeekOrigin.Begin);
 				new_ReadCondition = TALDANEX.Entities.ConditionEntity.ConditionFactory.LoadCondition(st);
 			}
@@ -489,7 +503,8 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 				new_ReadEntity = (TALDANEX.Entities.BaseEntityClass.EntityObject)CreateComObject(ClassID);
 				MemoryStream ms = new MemoryStream();
 				BinaryWriter bw = new BinaryWriter(ms);
-				bw.Write((bool)Data);
+				bw.Write((byte[])Data);
+				ms.Seek(0, SeekOrigin.Begin);
 				new_ReadEntity.LoadFromStream(ms);
 			}
 			else
@@ -510,7 +525,7 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 				TALDANEX.Entities.Geometries.GeometryFactory F = new Entities.Geometries.GeometryFactory();
 				ms = new MemoryStream();
 				BinaryWriter bw = new BinaryWriter(ms);
-				bw.Write((bool)Data);
+				bw.Write((byte[])Data);
 				ms.Seek(0, SeekOrigin.Begin);
 				new_ReadGeometry = F.LoadGeometry(ms);
 			}
@@ -530,7 +545,7 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 				MemoryStream ms;
 				ms = new MemoryStream();
 				BinaryWriter bw = new BinaryWriter(ms);
-				bw.Write((bool)Data);
+				bw.Write((byte[])Data);
 				ms.Seek(0, SeekOrigin.Begin);
 				new_ReadStyle = TALDANEX.Entities.Styles.StyleFactory.LoadStyle(ms);
 			}
@@ -622,7 +637,7 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 		{
 
 			object new_WriteCondition = null;
-			Stream ms = null;
+			MemoryStream ms = new MemoryStream();
 
 			if (AObject == null)
 			{
@@ -633,7 +648,7 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 
 				BinaryReader st = new BinaryReader(ms);
 				TALDANEX.Entities.ConditionEntity.ConditionFactory.SaveCondition(ms, AObject);
-				new_WriteCondition = ms.ReadByte();
+				new_WriteCondition = ms.ToArray();
 			}
 
 			return new_WriteCondition;
@@ -650,11 +665,11 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 			}
 			else
 			{
-				Stream ms = new MemoryStream();
+				MemoryStream ms = new MemoryStream();
 				BinaryWriter bw = new BinaryWriter(ms);
-				bw.Write(Convert.ToBoolean(AObject));
+				AObject.SaveToStream(ms);
 				BinaryReader st = new BinaryReader(ms);
-				new_WriteEntity = st.Read();
+				new_WriteEntity = ms.ToArray();
 			}
 
 			return new_WriteEntity;
@@ -673,11 +688,11 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 			else
 			{
 
-				Stream ms = new MemoryStream();
+				MemoryStream ms = new MemoryStream();
 				BinaryReader br = new BinaryReader(ms);
 				Entities.Geometries.GeometryFactory fty = new Entities.Geometries.GeometryFactory();
 				fty.SaveGeometry(ms, AObject);
-				new_WriteGeometry = br.Read();
+				new_WriteGeometry = ms.ToArray();
 			}
 
 			return new_WriteGeometry;
@@ -687,7 +702,7 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 		public object WriteStyle(Entities.Styles.Style AObject)
 		{
 
-			Stream ms = null;
+			MemoryStream ms = new MemoryStream();
 			if (AObject == null)
 			{
 				return null;
@@ -695,8 +710,8 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 			else
 			{
 				BinaryReader br = new BinaryReader(ms);
-				TALDANEX.Entities.Styles.StyleFactory.SaveStyle(ms, m_Style);
-				return br.ReadByte();
+				TALDANEX.Entities.Styles.StyleFactory.SaveStyle(ms, AObject);
+				return ms.ToArray();
 			}
 		}
 
