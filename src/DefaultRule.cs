@@ -401,15 +401,18 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 			if (Data.GetType().IsArray)
 			{
 
-				object g = ClassID;
+				object g = CreateComObject(ClassID);
 				ParameterArray.Add(ReadMethodDispID);
 				cd.ArgCount = 1;
 				cd.NamedArgCount = 0;
+				cd.ArgTypes = new object[cd.ArgCount];
 				cd.ArgTypes[0] = 12;
 				Stream st = new MemoryStream();
 				BinaryWriter bw = new BinaryWriter(st);
-				bw.Write((byte)Data);
+				bw.Write((byte[])Data);
+				st.Seek(0, SeekOrigin.Begin);
 				object tt = st;
+				InvokeByDispID(g, ReadMethodDispID, cd, new object[] { tt });
 				new_ReadAutoObject = g;
 			}
 			else
@@ -435,14 +438,16 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 				cd.CallType = 1;
 				cd.ArgCount = 1;
 				cd.NamedArgCount = 0;
+				cd.ArgTypes = new object[cd.ArgCount];
 				cd.ArgTypes[0] = 12;
 
 				object tt;
 				Stream st = new MemoryStream();
 				BinaryWriter bw = new BinaryWriter(st);
-				bw.Write((bool)Data);
+				bw.Write((byte[])Data);
+				st.Seek(0, SeekOrigin.Begin);
 				tt = st;
-				new_ReadAutoObjectByFactory = null;
+				new_ReadAutoObjectByFactory = InvokeByDispID(g, ReadMethodDispID, cd, new object[] { tt });
 			}
 			else
 			{
@@ -468,6 +473,23 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 				}
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// Stands for COM's dispatch call: calls the method of AObject that carries
+		/// [DispId(DispID)] and takes cd.ArgCount arguments, with the first cd.ArgCount of Args.
+		/// </summary>
+		private static object InvokeByDispID(object AObject, int DispID, CallDesc cd, object[] Args)
+		{
+			foreach (System.Reflection.MethodInfo Method in AObject.GetType().GetMethods())
+			{
+				System.Runtime.InteropServices.DispIdAttribute Id = (System.Runtime.InteropServices.DispIdAttribute)Attribute.GetCustomAttribute(Method, typeof(System.Runtime.InteropServices.DispIdAttribute));
+				if (Id != null && Id.Value == DispID && Method.GetParameters().Length == cd.ArgCount)
+				{
+					return Method.Invoke(AObject, Args[..cd.ArgCount]);
+				}
+			}
+			throw new Exception(IEED.E_INTERFACEUNIMPL_MSG);
 		}
 
 		public static TALDANEX.Entities.ConditionEntity.Condition ReadCondition(object Data)
@@ -560,20 +582,22 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 		public static object WriteAutoObject(object AObject, int WriteMethodDispID)
 		{
 			object new_WriteAutoObject = null;
-			ArrayList ParameterArray = null;
+			ArrayList ParameterArray = new ArrayList();
 			CallDesc cd = new CallDesc();
 			if (!(AObject == null))
 			{
-				ParameterArray[0] = WriteMethodDispID;
+				ParameterArray.Add(WriteMethodDispID);
 				cd.CallType = 1;
 				cd.ArgCount = 1;
 				cd.NamedArgCount = 0;
+				cd.ArgTypes = new object[cd.ArgCount];
 				cd.ArgTypes[0] = 12;
 				object tt;
-				Stream st = new MemoryStream();
+				MemoryStream st = new MemoryStream();
 				BinaryReader br = new BinaryReader(st);
 				tt = st;
-				new_WriteAutoObject = br.Read();
+				InvokeByDispID(AObject, WriteMethodDispID, cd, new object[] { tt });
+				new_WriteAutoObject = st.ToArray();
 			}
 			else
 			{
@@ -588,19 +612,20 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 
 			object new_WriteAutoObjectByFactory = null;
 			object[] Parameters = new object[6];
-			Stream ms = new MemoryStream();
+			MemoryStream ms = new MemoryStream();
 			object g;
 			int[] ParameterArray = new int[5];
 
 			CallDesc cd = new CallDesc();
 
-			if (AObject == null)
+			if (!(AObject == null))
 			{
-				g = FactotyClassID;
+				g = CreateComObject(FactotyClassID);
 				ParameterArray[0] = WreteMethodDispID;
 				cd.CallType = 1;
 				cd.ArgCount = 2;
 				cd.NamedArgCount = 0;
+				cd.ArgTypes = new object[cd.ArgCount];
 				cd.ArgTypes[0] = typeof(object);
 				cd.ArgTypes[1] = typeof(object);
 				Stream st = ms;
@@ -615,7 +640,8 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 					Parameters[0] = AObject;
 					Parameters[1] = ms;
 				}
-				new_WriteAutoObjectByFactory = br.Read();
+				InvokeByDispID(g, WreteMethodDispID, cd, Parameters);
+				new_WriteAutoObjectByFactory = ms.ToArray();
 			}
 			else
 			{
