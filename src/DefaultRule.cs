@@ -138,9 +138,8 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 		{
 			get
 			{
-				// ToString is called on the stored ID, so reading ObjectID throws
-				// NullReferenceException while no ID has been set.
-				return m_ID.ToString();
+				// Null while no ID has been set.
+				return m_ID?.ToString();
 			}
 			set
 			{
@@ -342,8 +341,8 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 			// The enum is written as a 32-bit value, which LoadFromStream reads back with
 			// ReadUInt32.
 			FileWriter.Write((int)this.m_IsEntirety);
-			// Saving with no ID set throws NullReferenceException.
-			FileWriter.WriteAnsiString(m_ID.ToString());
+			// A rule with no ID set is saved with an empty ID.
+			FileWriter.WriteAnsiString(m_ID?.ToString());
 			FileWriter.WriteAnsiString(m_MetaClassName);
 			// FeatureClassID must hold a string or null; any other type throws
 			// InvalidCastException.

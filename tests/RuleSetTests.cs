@@ -31,6 +31,8 @@ public class RuleSetTests
 		Assert.Same(b, rules[0]);
 		rules.Delete(1);
 		Assert.Equal(1, rules.Count);
+		// A rule whose ID is not set yet doesn't stop a lookup by ID.
+		rules.Append(new DefaultRule());
 		Assert.Same(b, rules["b"]);
 		rules.Clear();
 		Assert.Equal(0, rules.Count);

@@ -90,12 +90,11 @@ public class RuleStreamTests
 		Assert.NotNull(loaded.HighLightStyle);
 
 		DefaultRule bare = new DefaultRule();
-		bare.ObjectID = "13";
 		loaded.LoadFromStream(SaveToNewStream(bare));
 		Assert.Null(loaded.Style);
 		Assert.Null(loaded.HighLightStyle);
 		Assert.Null(loaded.GetAttrByName("Name"));
-		Assert.Equal("13", loaded.ObjectID);
+		Assert.Equal("", loaded.ObjectID);
 	}
 
 	static MemoryStream SaveToNewStream(DefaultRule rule)
