@@ -308,8 +308,8 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 			Style = null;
 			// A boolean flag comes before each optional style; when it is false, no style bytes
 			// follow.
-			bool xx = FileReader.ReadAnsiBoolean();
-			if (xx) m_Style = Entities.Styles.StyleFactory.LoadStyle(AStream);
+			bool HasStyle = FileReader.ReadAnsiBoolean();
+			if (HasStyle) m_Style = Entities.Styles.StyleFactory.LoadStyle(AStream);
 			m_HighLightStyle = null;
 			if (FileReader.ReadAnsiBoolean())
 			{
@@ -332,12 +332,12 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 		{
 			// This must stay equal to the version constant checked in LoadFromStream, or saved
 			// rules can't be read back.
-			const uint VerDefaultObj = 0x8A9B0625;
+			const uint VerDefaultRuleObj = 0x8A9B0625;
 			TALDANEX.Entities.BaseEntityClass.AnsiEncodingWriter FileWriter = new Entities.BaseEntityClass.AnsiEncodingWriter(AStream);
 			TALDANEX.Entities.Styles.StyleFactory StyleFactory = new Entities.Styles.StyleFactory();
 
-			bool x;
-			FileWriter.Write(VerDefaultObj);
+			bool HasStyle;
+			FileWriter.Write(VerDefaultRuleObj);
 			// The enum is written as a 32-bit value, which LoadFromStream reads back with
 			// ReadUInt32.
 			FileWriter.Write((int)this.m_IsEntirety);
@@ -350,16 +350,16 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 
 			// The flag and the style bytes must stay together, because the loader uses the flag to
 			// decide whether to read a style.
-			x = !(m_Style == null);
-			FileWriter.WriteAnsiBoolean(x);
-			if (x)
+			HasStyle = !(m_Style == null);
+			FileWriter.WriteAnsiBoolean(HasStyle);
+			if (HasStyle)
 			{
 				TALDANEX.Entities.Styles.StyleFactory.SaveStyle(AStream, Style);
 			}
 
-			x = !(m_HighLightStyle == null);
-			FileWriter.WriteAnsiBoolean(x);
-			if (x)
+			HasStyle = !(m_HighLightStyle == null);
+			FileWriter.WriteAnsiBoolean(HasStyle);
+			if (HasStyle)
 			{
 				TALDANEX.Entities.Styles.StyleFactory.SaveStyle(AStream, m_HighLightStyle);
 			}
@@ -400,7 +400,7 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 			if (Data.GetType().IsArray)
 			{
 
-				object g = CreateComObject(ClassID);
+				object NewObject = CreateComObject(ClassID);
 				ParameterArray.Add(ReadMethodDispID);
 				cd.ArgCount = 1;
 				cd.NamedArgCount = 0;
@@ -411,8 +411,8 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 				bw.Write((byte[])Data);
 				st.Seek(0, SeekOrigin.Begin);
 				object tt = st;
-				InvokeByDispID(g, ReadMethodDispID, cd, new object[] { tt });
-				new_ReadAutoObject = g;
+				InvokeByDispID(NewObject, ReadMethodDispID, cd, new object[] { tt });
+				new_ReadAutoObject = NewObject;
 			}
 			else
 			{
@@ -425,14 +425,14 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 		public static object ReadAutoObjectByFactory(Guid FactoryClassID, object Data, int ReadMethodDispID)
 		{
 			object new_ReadAutoObjectByFactory = null;
-			object g = null;
+			object Factory = null;
 			ArrayList ParameterArray = new ArrayList();
 			CallDesc cd = new CallDesc();
 			if (Data.GetType().IsArray)
 			{
-				g = new object();
+				Factory = new object();
 
-				g = CreateComObject(FactoryClassID);
+				Factory = CreateComObject(FactoryClassID);
 				ParameterArray.Add(ReadMethodDispID);
 				cd.CallType = 1;
 				cd.ArgCount = 1;
@@ -446,7 +446,7 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 				bw.Write((byte[])Data);
 				st.Seek(0, SeekOrigin.Begin);
 				tt = st;
-				new_ReadAutoObjectByFactory = InvokeByDispID(g, ReadMethodDispID, cd, new object[] { tt });
+				new_ReadAutoObjectByFactory = InvokeByDispID(Factory, ReadMethodDispID, cd, new object[] { tt });
 			}
 			else
 			{
@@ -606,21 +606,21 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 			return new_WriteAutoObject;
 		}
 
-		public static object WriteAutoObjectByFactory(Guid FactotyClassID, object AObject, int WreteMethodDispID, DefaultRule.WriteParamOrder ParamOrder)
+		public static object WriteAutoObjectByFactory(Guid FactoryClassID, object AObject, int WriteMethodDispID, DefaultRule.WriteParamOrder ParamOrder)
 		{
 
 			object new_WriteAutoObjectByFactory = null;
 			object[] Parameters = new object[6];
 			MemoryStream ms = new MemoryStream();
-			object g;
+			object Factory;
 			int[] ParameterArray = new int[5];
 
 			CallDesc cd = new CallDesc();
 
 			if (!(AObject == null))
 			{
-				g = CreateComObject(FactotyClassID);
-				ParameterArray[0] = WreteMethodDispID;
+				Factory = CreateComObject(FactoryClassID);
+				ParameterArray[0] = WriteMethodDispID;
 				cd.CallType = 1;
 				cd.ArgCount = 2;
 				cd.NamedArgCount = 0;
@@ -639,7 +639,7 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 					Parameters[0] = AObject;
 					Parameters[1] = ms;
 				}
-				InvokeByDispID(g, WreteMethodDispID, cd, Parameters);
+				InvokeByDispID(Factory, WriteMethodDispID, cd, Parameters);
 				new_WriteAutoObjectByFactory = ms.ToArray();
 			}
 			else

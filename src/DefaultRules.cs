@@ -102,9 +102,9 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 		{
 
 			int ObjCount;
-			System.IO.BinaryReader TempStream = new TALDANEX.Entities.BaseEntityClass.AnsiEncodingReader(AStream);
-			m_MetaClassName = TempStream.ReadString();
-			ObjCount = TempStream.ReadInt32();
+			System.IO.BinaryReader FileReader = new TALDANEX.Entities.BaseEntityClass.AnsiEncodingReader(AStream);
+			m_MetaClassName = FileReader.ReadString();
+			ObjCount = FileReader.ReadInt32();
 			DefaultRule Obj;
 			// A count of zero or less loads nothing. Rules already in the collection are kept, not
 			// cleared.
@@ -121,9 +121,9 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 		{
 
 			int ObjCount = m_ClsExtInfos.Count;
-			BinaryWriter TempStream = new TALDANEX.Entities.BaseEntityClass.AnsiEncodingWriter(AStream);
-			TempStream.Write(m_MetaClassName);
-			TempStream.Write(ObjCount);
+			BinaryWriter FileWriter = new TALDANEX.Entities.BaseEntityClass.AnsiEncodingWriter(AStream);
+			FileWriter.Write(m_MetaClassName);
+			FileWriter.Write(ObjCount);
 			for (int i = 0; i < ObjCount; i++)
 			{
 				((TALDANEX.Entities.BaseEntityClass.EntityObject)(this[i])).SaveToStream(AStream);
