@@ -334,7 +334,6 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 			// rules can't be read back.
 			const uint VerDefaultRuleObj = 0x8A9B0625;
 			TALDANEX.Entities.BaseEntityClass.AnsiEncodingWriter FileWriter = new Entities.BaseEntityClass.AnsiEncodingWriter(AStream);
-			TALDANEX.Entities.Styles.StyleFactory StyleFactory = new Entities.Styles.StyleFactory();
 
 			bool HasStyle;
 			FileWriter.Write(VerDefaultRuleObj);
@@ -410,8 +409,7 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 				BinaryWriter bw = new BinaryWriter(st);
 				bw.Write((byte[])Data);
 				st.Seek(0, SeekOrigin.Begin);
-				object tt = st;
-				InvokeByDispID(NewObject, ReadMethodDispID, cd, new object[] { tt });
+				InvokeByDispID(NewObject, ReadMethodDispID, cd, new object[] { st });
 				new_ReadAutoObject = NewObject;
 			}
 			else
@@ -430,7 +428,6 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 			CallDesc cd = new CallDesc();
 			if (Data.GetType().IsArray)
 			{
-				Factory = new object();
 
 				Factory = CreateComObject(FactoryClassID);
 				ParameterArray.Add(ReadMethodDispID);
@@ -440,13 +437,11 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 				cd.ArgTypes = new object[cd.ArgCount];
 				cd.ArgTypes[0] = 12;
 
-				object tt;
 				Stream st = new MemoryStream();
 				BinaryWriter bw = new BinaryWriter(st);
 				bw.Write((byte[])Data);
 				st.Seek(0, SeekOrigin.Begin);
-				tt = st;
-				new_ReadAutoObjectByFactory = InvokeByDispID(Factory, ReadMethodDispID, cd, new object[] { tt });
+				new_ReadAutoObjectByFactory = InvokeByDispID(Factory, ReadMethodDispID, cd, new object[] { st });
 			}
 			else
 			{
@@ -499,7 +494,6 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 			if (Data.GetType().IsArray)
 			{
 				Stream st;
-				TALDANEX.Entities.ConditionEntity.ConditionFactory CF = new Entities.ConditionEntity.ConditionFactory();
 				st = new MemoryStream();
 				BinaryWriter bw = new BinaryWriter(st);
 				bw.Write((byte[])Data);
@@ -591,11 +585,8 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 				cd.NamedArgCount = 0;
 				cd.ArgTypes = new object[cd.ArgCount];
 				cd.ArgTypes[0] = 12;
-				object tt;
 				MemoryStream st = new MemoryStream();
-				BinaryReader br = new BinaryReader(st);
-				tt = st;
-				InvokeByDispID(AObject, WriteMethodDispID, cd, new object[] { tt });
+				InvokeByDispID(AObject, WriteMethodDispID, cd, new object[] { st });
 				new_WriteAutoObject = st.ToArray();
 			}
 			else
@@ -627,8 +618,6 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 				cd.ArgTypes = new object[cd.ArgCount];
 				cd.ArgTypes[0] = typeof(object);
 				cd.ArgTypes[1] = typeof(object);
-				Stream st = ms;
-				BinaryReader br = new BinaryReader(st);
 				if (ParamOrder == WriteParamOrder.wpoStreamFirst)
 				{
 					Parameters[0] = ms;
@@ -671,7 +660,6 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 			else
 			{
 
-				BinaryReader st = new BinaryReader(ms);
 				TALDANEX.Entities.ConditionEntity.ConditionFactory.SaveCondition(ms, AObject);
 				new_WriteCondition = ms.ToArray();
 			}
@@ -691,9 +679,7 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 			else
 			{
 				MemoryStream ms = new MemoryStream();
-				BinaryWriter bw = new BinaryWriter(ms);
 				AObject.SaveToStream(ms);
-				BinaryReader st = new BinaryReader(ms);
 				new_WriteEntity = ms.ToArray();
 			}
 
@@ -714,7 +700,6 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 			{
 
 				MemoryStream ms = new MemoryStream();
-				BinaryReader br = new BinaryReader(ms);
 				Entities.Geometries.GeometryFactory fty = new Entities.Geometries.GeometryFactory();
 				fty.SaveGeometry(ms, AObject);
 				new_WriteGeometry = ms.ToArray();
@@ -734,7 +719,6 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 			}
 			else
 			{
-				BinaryReader br = new BinaryReader(ms);
 				TALDANEX.Entities.Styles.StyleFactory.SaveStyle(ms, AObject);
 				return ms.ToArray();
 			}
