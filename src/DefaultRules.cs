@@ -111,9 +111,8 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 			for (int i = 0; i <= ObjCount - 1; i++)
 			{
 				Obj = new DefaultRule();
-				((TALDANEX.Entities.BaseEntityClass.EntityObject)Obj).LoadFromStream(AStream);
+				Obj.LoadFromStream(AStream);
 				Append(Obj);
-				Obj = null;
 			}
 		}
 
@@ -126,7 +125,7 @@ namespace TALDANEX.Entities.FeatureClassExtInfo
 			FileWriter.Write(ObjCount);
 			for (int i = 0; i < ObjCount; i++)
 			{
-				((TALDANEX.Entities.BaseEntityClass.EntityObject)(this[i])).SaveToStream(AStream);
+				this[i].SaveToStream(AStream);
 			}
 		}
 
